@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// =============
+// Log Data
+// =============
+[System.Serializable]
+public class AdventurerLogData
+{
+    
+}
