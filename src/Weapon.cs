@@ -147,7 +147,8 @@ public class Weapon
     {
         List<string> modifierDetails = new List<string>();
 
-        foreach (WeaponQuality weaponQuality in WeaponQualities)
+        // A copy is walked, because some qualities add their nested qualities to WeaponQualities.
+        foreach (WeaponQuality weaponQuality in new List<WeaponQuality>(WeaponQualities))
         {
             if (weaponQuality.TriggerType == triggerType)
             {

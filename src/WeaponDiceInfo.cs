@@ -32,6 +32,7 @@ public class WeaponDiceInfo : MonoBehaviour
         if ( _weaponInstance == null ) return;
 
         WeaponNameTMP.text = _weaponInstance.Data.name;
+        ExpectedValue.text = _weaponInstance.Data.DieData.GetExpectedValue().ToString("0.##");
         foreach (WeaponRoll _roll in _weaponInstance.WeaponRolls)
         {
             // RollInfoPrefab needs a TextMeshProUGUI somewhere in its hierarchy.
@@ -47,6 +48,7 @@ public class WeaponDiceInfo : MonoBehaviour
         if ( _weaponBlueprint == null ) return;
 
         WeaponNameTMP.text = _weaponBlueprint.name;
+        ExpectedValue.text = _weaponBlueprint.DieData.GetExpectedValue().ToString("0.##");
         // Reads the faces straight from the die asset, so it works before any WeaponDice exists.
         foreach (RollValue _roll in _weaponBlueprint.DieData.PossibleRolls)
         {
