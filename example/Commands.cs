@@ -40,7 +40,7 @@ public static class Commands
                 Enter(Find(arg));
                 break;
             case "leave":
-                foreach (IPointerExitHandler handler in Find(arg).GetComponents<IPointerExitHandler>()) handler.OnPointerExit(new PointerEventData());
+                Leave(Find(arg));
                 break;
             case "key":
                 Engine.PressKeys(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(k => Enum.Parse<KeyCode>(k, true)).ToArray());
@@ -62,9 +62,20 @@ public static class Commands
         for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime) Engine.Frame(FrameTime);
     }
 
+    /// <summary>The object under the pointer: it is left when the pointer enters another.</summary>
+    static GameObject hovered;
+
     static void Enter(GameObject go)
     {
+        if (hovered != null && hovered != go) Leave(hovered);
+        hovered = go;
         foreach (IPointerEnterHandler handler in go.GetComponents<IPointerEnterHandler>()) handler.OnPointerEnter(new PointerEventData());
+    }
+
+    static void Leave(GameObject go)
+    {
+        if (go == hovered) hovered = null;
+        foreach (IPointerExitHandler handler in go.GetComponents<IPointerExitHandler>()) handler.OnPointerExit(new PointerEventData());
     }
 
     /// <summary>A path from the root (inactive objects included), else the first active object of that name.</summary>

@@ -144,31 +144,31 @@ public class GameData
             Quality<WeaponQualityWrapper_DullBladeResetter, WeaponQuality_DullBladeResetter>(new WeaponQuality_DullBladeResetter(), "Whetstone", TriggerType.AttackingBattleStart, "The edge is restored between battles"));
 
         Texture none = null;
-        Adventurers.Add(Character("Aldric", "A veteran of many caves.", 30, 3, 2, none,
-            Talent<TalentWrapper_FirstAid, Talent_FirstAid>(new Talent_FirstAid { AmountHealed = 3 }, "First Aid", TriggerType.AttackingTurnStart, "Heals {0} HP before attacking when hurt")));
-        Adventurers.Add(Character("Brenna", "", 28, 2, 3, none,
+        Adventurers.Add(Character("Aldric", "A veteran of many caves.", 42, 3, 2, none,
+            Talent<TalentWrapper_FirstAid, Talent_FirstAid>(new Talent_FirstAid { AmountHealed = 2 }, "First Aid", TriggerType.AttackingTurnStart, "Heals {0} HP before attacking when hurt")));
+        Adventurers.Add(Character("Brenna", "", 40, 2, 3, none,
             Talent<TalentWrapper_Practice, Talent_Practice>(new Talent_Practice { Amount = 1 }, "Practice", TriggerType.AttackingTurnEnd, "Min damage +{0} after each attack")));
-        Adventurers.Add(Character("Corvin", "Never rolls low twice.", 26, 3, 3, none,
+        Adventurers.Add(Character("Corvin", "Never rolls low twice.", 38, 3, 3, none,
             Talent<TalentWrapper_Compensator, Talent_Compensator>(new Talent_Compensator(), "Compensator", TriggerType.AttackingDmgCalculated, "A minimum roll deals double damage")));
-        Adventurers.Add(Character("Dagny", "Young and strong.", 30, 3, 1, none,
+        Adventurers.Add(Character("Dagny", "Young and strong.", 42, 3, 1, none,
             Talent<TalentWrapper_StillGrowing, Talent_StillGrowing>(new Talent_StillGrowing { Amount = 1 }, "Still Growing", TriggerType.AttackingBattleEnd, "STR +{0} after each battle")));
-        Adventurers.Add(Character("Elric", "", 26, 1, 3, none,
+        Adventurers.Add(Character("Elric", "", 38, 1, 3, none,
             Talent<TalentWrapper_FastLearner, Talent_FastLearner>(new Talent_FastLearner { Amount = 1 }, "Fast Learner", TriggerType.AttackingBattleEnd, "DEX +{0} after each battle")));
-        Adventurers.Add(Character("Fenna", "Strongest when fresh.", 28, 2, 2, none,
+        Adventurers.Add(Character("Fenna", "Strongest when fresh.", 40, 2, 2, none,
             Talent<TalentWrapper_DamagePerHealthPct, Talent_DamagePerHealthPct>(new Talent_DamagePerHealthPct { PerHealthIncrement = .2f }, "Vigor", TriggerType.AttackingDmgCalculated, "+{0} damage per {1}% health")));
-        Adventurers.Add(Character("Garrick", "Big, brave, and clumsy.", 34, 4, 1, none,
+        Adventurers.Add(Character("Garrick", "Big, brave, and clumsy.", 46, 4, 1, none,
             Talent<TalentWrapper_Clumsy, Talent_Clumsy>(new Talent_Clumsy { MissChance = .1f }, "Clumsy", TriggerType.AttackingDmgCalculated, "{0}% of attacks miss")));
-        Adventurers.Add(Character("Hilde", "", 28, 2, 3, none,
+        Adventurers.Add(Character("Hilde", "", 40, 2, 3, none,
             Talent<TalentWrapper_Unpredictable, Talent_Unpredictable>(new Talent_Unpredictable { IncreaseAmount = 2, DecreaseAmount = 1 }, "Unpredictable", TriggerType.AttackingDmgCalculated, "Damage rolls range {0} higher and {1} lower")));
-        Adventurers.Add(Character("Ivo", "Fights harder when hurt.", 30, 2, 2, none,
+        Adventurers.Add(Character("Ivo", "Fights harder when hurt.", 42, 2, 2, none,
             Talent<TalentWrapper_DamagePerHealthPct, Talent_DamagePerHealthPct>(new Talent_DamagePerHealthPct { PerHealthIncrement = .2f, BonusForLossInstead = true }, "Desperation", TriggerType.AttackingDmgCalculated, "+{0} damage per {1}% health lost")));
 
-        AddEnemy("Cave Rat", 8, 1, 2, "Cave");
-        AddEnemy("Goblin", 12, 1, 3, "Camp");
-        AddEnemy("Giant Spider", 16, 2, 3, "Nest");
-        AddEnemy("Troll", 24, 2, 4, "Bridge");
-        AddEnemy("Wraith", 20, 2, 4, "Hall");
-        AddEnemy("Dragon", 36, 3, 5, "Lair");
+        AddEnemy("Cave Rat", 8, 2, 3, "Cave");
+        AddEnemy("Goblin", 12, 3, 4, "Camp");
+        AddEnemy("Giant Spider", 16, 3, 5, "Nest");
+        AddEnemy("Troll", 24, 4, 6, "Bridge");
+        AddEnemy("Wraith", 20, 4, 6, "Hall");
+        AddEnemy("Dragon", 40, 6, 8, "Lair");
 
         Quest = Asset<QuestData>("Quest_TheCave");
         Quest.Quest.Encounters.AddRange(new[]
