@@ -78,7 +78,7 @@ public static class Commands
         foreach (IPointerExitHandler handler in go.GetComponents<IPointerExitHandler>()) handler.OnPointerExit(new PointerEventData());
     }
 
-    /// <summary>A path from the root (inactive objects included), else the first active object of that name.</summary>
+    /// <summary>A path from the root (inactive objects included), else from the first active object of its first name.</summary>
     public static GameObject Find(string path)
     {
         string[] parts = path.TrimStart('/').Split('/', 2);
@@ -86,7 +86,8 @@ public static class Commands
         Transform found = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
         if (found == null)
         {
-            found = Engine.Roots.Select(r => Search(r.transform, path)).FirstOrDefault(t => t != null);
+            found = Engine.Roots.Select(r => Search(r.transform, parts[0])).FirstOrDefault(t => t != null);
+            if (found != null && parts.Length > 1) found = found.Find(parts[1]);
         }
         if (found == null) throw new ArgumentException("no object at " + path);
         return found.gameObject;
