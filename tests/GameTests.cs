@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -132,6 +133,21 @@ public class GameTests
         Assert.Contains(GameManager.Instance.WeaponMaterials, m => m.MaterialName == "Wyrmsong Steel");
         Assert.Equal("Troll Bridge", QuestHandler.Instance.CurrentQuest.LastMilestoneEncounter.EncounterName);
         Assert.Equal("Brenna", Play.Get<QuestResults>("== UI ==/QuestCompleteModal/QuestResults").DeadAdventurerData.Single().AdventurerName);
+    }
+
+    [Fact]
+    public void WonUnlocksAreAddedOnce()
+    {
+        new Play();
+        // Two battles won and the third, the last fought, never unlocks.
+        List<List<TurnDetails>> battles = new List<List<TurnDetails>> { null, null, null };
+        int owned = GameManager.Instance.WeaponMaterials.Count + GameManager.Instance.WeaponRoster.Count;
+
+        Assert.True(QuestHandler.Instance.UnlockCraftingChoices(battles, 0));
+        Assert.Equal(owned + 3, GameManager.Instance.WeaponMaterials.Count + GameManager.Instance.WeaponRoster.Count);
+        Assert.False(QuestHandler.Instance.UnlockCraftingChoices(battles, 0));
+        Assert.Equal(owned + 3, GameManager.Instance.WeaponMaterials.Count + GameManager.Instance.WeaponRoster.Count);
+        Assert.Equal(3, QuestHandler.Instance.UnlockHolder.childCount);
     }
 
     [Fact]

@@ -38,7 +38,6 @@ namespace UnityEngine
 
         public void SetInt(string name, int value) { ints[name] = value; }
         public int GetInt(string name) { return ints.TryGetValue(name, out int value) ? value : 0; }
-        public bool HasProperty(string name) { return ints.ContainsKey(name) || textures.ContainsKey(name); }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture value) ? value : null; }
     }
