@@ -29,6 +29,10 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !(o == null); }
 
+        public override bool Equals(object other) { return ReferenceEquals(this, other); }
+
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+
         public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object { return Engine.Instantiate(original, null, null); }
