@@ -128,7 +128,8 @@ public static class Commands
                 case TextMeshProUGUI tmp: parts.Add($"text=\"{tmp.text.Replace("\n", "\\n")}\" a={tmp.color.a:0.##}"); break;
                 case Image image:
                     parts.Add($"image={image.sprite?.name ?? "none"} a={image.color.a:0.##}");
-                    if (image.materialForRendering.GetInt("_StencilComp") != 0) parts.Add("stencil=" + (CompareFunction)image.materialForRendering.GetInt("_StencilComp"));
+                    int stencil = image.materialForRendering.GetInt("_StencilComp");
+                    if (stencil != 0) parts.Add("stencil=" + (CompareFunction)stencil);
                     break;
                 case RawImage raw: parts.Add($"uv={raw.uvRect}"); break;
                 case SpriteRenderer sr: parts.Add($"sprite={sr.sprite?.name ?? "none"} a={sr.color.a:0.##}{(sr.enabled ? "" : " hidden")}"); break;

@@ -14,7 +14,6 @@ public static class Make
     /// </summary>
     public static GameObject At(Transform under, string path, params Type[] components)
     {
-        GameObject go = null;
         foreach (string part in path.Split('/'))
         {
             Transform found = under == null
@@ -23,13 +22,13 @@ public static class Make
             if (found == null)
             {
                 bool rect = under is RectTransform || components.Any(t => t.Namespace == "UnityEngine.UI" || t.Namespace == "TMPro" || t == typeof(Canvas));
-                go = rect ? new GameObject(part, typeof(RectTransform)) : new GameObject(part);
-                if (under != null) go.transform.SetParent(under, false);
-                found = go.transform;
+                GameObject made = rect ? new GameObject(part, typeof(RectTransform)) : new GameObject(part);
+                if (under != null) made.transform.SetParent(under, false);
+                found = made.transform;
             }
             under = found;
         }
-        go = under.gameObject;
+        GameObject go = under.gameObject;
         foreach (Type type in components)
         {
             if (go.GetComponent(type.Name) == null) go.AddComponent(type);

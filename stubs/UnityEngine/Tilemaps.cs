@@ -11,10 +11,7 @@ namespace UnityEngine.Tilemaps
     }
 
     /// <summary>What a tile is told of the map that holds it.</summary>
-    public class ITilemap
-    {
-        internal Tilemap tilemap;
-    }
+    public class ITilemap { }
 
     public class TileBase : ScriptableObject
     {
@@ -41,7 +38,6 @@ namespace UnityEngine.Tilemaps
         /// <summary>Paints a cell: the tile is asked for the cell's TileData.</summary>
         public void SetTile(Vector3Int position, TileBase tile)
         {
-            view.tilemap = this;
             TileData data = new TileData();
             tile.GetTileData(position, view, ref data);
             cells[(position.y, position.x, position.z)] = data;
