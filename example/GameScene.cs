@@ -45,6 +45,8 @@ public static class GameScene
         smithy.CustomerSpawn = Make.Anchor(smithy.transform, "CustomerSpawn", -16, -2);
         smithy.ShopEntrance = Make.Anchor(smithy.transform, "ShopEntrance", -9, -2);
         smithy.CaveEntrance = Make.Anchor(smithy.transform, "CaveEntrance", 12, -2);
+        // The walk to the cave ends before the camera gets there (CaveViewZoomTime) and the quest begins.
+        smithy.AdventurerTravelTimeCave = 3.5f;
         smithy.ShopFront = Make.Add<SpriteRenderer>(world, "ShopFront");
         smithy.ShopFront.sprite = Make.Sprite("Sprite_ShopFront");
         smithy.ShopFront.transform.position = new Vector3(-8, -1, 0);

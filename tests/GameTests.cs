@@ -116,6 +116,9 @@ public class GameTests
         Assert.Equal(6, nodes.childCount);
         Assert.Equal(new[] { 1, 3 }, Enumerable.Range(0, 6).Where(i => nodes.GetChild(i).GetComponentInChildren<ChestUI>() != null));
         Assert.True(nodes.GetChild(5).GetComponent<BattleProgressNode>().IsBoss);
+        Assert.Contains("Cave Rat appears", play.Log);
+        // At AdventurerWalkStop, or lunging from it at the enemy.
+        Assert.InRange(GameManager.Instance.ActiveAdventurer.transform.position.x, QuestHandler.Instance.AdventurerWalkStop.position.x, BattleHandler.Instance.EnemySpawn.position.x);
 
         play.Do("wait 70");
         string log = play.Log;
@@ -153,12 +156,14 @@ public class GameTests
     [Fact]
     public void ReturnBringsNewCustomersAndResumesAfterTheMilestone()
     {
-        Play play = new Play().ToCrafting().Do("click CraftButton", "wait 80", "click ReturnButton", "wait 16");
+        Play play = new Play().ToCrafting().Do("click CraftButton", "wait 80");
+        RPGCharacterHandler fallen = GameManager.Instance.ActiveAdventurer;
+        play.Do("click ReturnButton", "wait 16");
 
         Assert.False(Play.Find("== UI ==/AdventurerDefeatModal").activeSelf);
         CraftingUI crafting = Play.Get<CraftingUI>("CraftingUICanvas");
         Assert.Equal(3, crafting.AdventurerChoices.Count);
-        Assert.DoesNotContain(crafting.AdventurerChoices, a => a.RPGCharacter.CharacterName == "Brenna");
+        Assert.DoesNotContain(fallen, crafting.AdventurerChoices);
         Assert.True(Play.Get<Toggle>("Material_Wyrmsong Steel").interactable);
         Assert.True(Play.Find("Material_Wyrmsong Steel/BannerNewImage").activeSelf);
         Assert.Equal(4, QuestHandler.Instance.GetQuestStartIndex());
