@@ -77,8 +77,7 @@ public class BattleHandler : MonoSingleton<BattleHandler>
     }
 
     /// <summary>
-    /// Keeps the fallen adventurer for the results scroll and takes him off the roster, so he
-    /// never comes to the smithy again.
+    /// Keeps the fallen adventurer for the results scroll.
     /// </summary>
     void RecordFallenAdventurer(RPGCharacterHandler _adventurer, Combatant _killer)
     {
@@ -88,7 +87,6 @@ public class BattleHandler : MonoSingleton<BattleHandler>
             AdventurerName = _adventurer.RPGCharacter.CharacterName,
             KillerName = _killer.RPGCharacter.CharacterName
         });
-        GameManager.Instance.RPGCharacterRoster.Remove(_adventurer.RPGCharacterData);
     }
 
     /// <summary>

@@ -76,9 +76,7 @@ public class BattleTests
     [Fact]
     public void RunAutoBattleCarriesHealthOverAndStopsAtTheFirstLostBattle()
     {
-        RPGCharacterHandler hero = Hero(Character("Hero", 10), Weapon(4, 4, 0));
-        RPGCharacterData data = hero.RPGCharacterData;
-        GameManager.Instance.RPGCharacterRoster.Add(data);
+        Hero(Character("Hero", 10), Weapon(4, 4, 0));
         BattleHandler.Instance.AddBattle(Enemy("Rat", 8, 3));
         BattleHandler.Instance.AddBattle(Enemy("Troll", 40, 3));
         BattleHandler.Instance.AddBattle(Enemy("Dragon", 50, 9));
@@ -92,7 +90,6 @@ public class BattleTests
         Assert.True(BattleHandler.DidActiveAdventurerLose(battles[1]));
         DeadAdventurerData dead = BattleHandler.Instance.QuestResults.DeadAdventurerData.Single();
         Assert.Equal(("Hero", "Troll"), (dead.AdventurerName, dead.KillerName));
-        Assert.DoesNotContain(data, GameManager.Instance.RPGCharacterRoster);
     }
 
     [Fact]
