@@ -28,11 +28,12 @@ public class AudioManager : MonoSingleton<AudioManager>
 
     /// <summary>
     /// A track is a sequence of parts. When a part ends the next one plays, and the last part
-    /// loops. With 3 clips, parts 0 and 1 play once and part 2 repeats.
+    /// loops. With 3 clips, parts 0 and 1 play once and part 2 repeats. Nothing advances while
+    /// the old track's clip is still on the source during a change of track.
     /// </summary>
     public void Update()
     {
-        if(CurrentTrack == BGMTrack.NONE) return;
+        if(CurrentTrack == BGMTrack.NONE || MusicSource.clip != BGMClips[(int)CurrentTrack].Clips[CurrentTrackPart]) return;
 
         int _maxClipIndex = BGMClips[(int)CurrentTrack].Clips.Count - 1;
 

@@ -28,7 +28,7 @@ public class BattleProgressUI : MonoSingleton<BattleProgressUI>
     /// </summary>
     public void InitializeForAdventurer(Sprite adventurerSprite, int startAt, List<Encounter> encounters)
     {
-        // Needs at least one encounter; the boss lookup below indexes count minus one.
+        // Needs at least one encounter; the last one is the boss.
         int numEncounters = encounters.Count;
 
         if (NodePrefab == null)
@@ -41,22 +41,29 @@ public class BattleProgressUI : MonoSingleton<BattleProgressUI>
         // Clean up extra nodes
         while (numEncounters < ProgressNodeHolder.childCount) {
             Transform extraNode = ProgressNodeHolder.GetChild(numEncounters);
+            // The marker may stand under this node; it returns to this object so it is not
+            // destroyed with it.
+            AdventurerIcon.transform.SetParent(transform, false);
             // Detaching first keeps childCount accurate this frame, since Destroy is deferred and
             // the loop would not end otherwise.
             extraNode.SetParent(null);
             Destroy(extraNode.gameObject);
         }
 
-        // Set the last elem to a boss
-        ProgressNodeHolder.GetChild(numEncounters-1).GetComponent<BattleProgressNode>().IsBoss = true;
-
         for(int i=0; i<numEncounters; i++) {
             BattleProgressNode node = ProgressNodeHolder.GetChild(i).GetComponent<BattleProgressNode>();
             node.name = $"Node {i}";
             node.IsCompleted = i<startAt;
             node.IsMilestone = encounters[i].IsMilestone;
+            // Set the last elem to a boss; a reused node that was the last one is one no more
+            node.IsBoss = i == numEncounters-1;
 
-            // A chest is created once per node and kept when the node is reused.
+            // A chest is created once per node and kept when the node is reused, unless the node
+            // no longer takes one or its chest was opened on a node that is not completed now.
+            if (node.ChestReference != null && (!node.IsMilestone || node.IsBoss || (node.ChestReference.IsOpened && !node.IsCompleted))) {
+                Destroy(node.ChestReference.gameObject);
+                node.ChestReference = null;
+            }
             if (node.IsMilestone && !node.IsBoss && node.ChestReference == null) {
                 // Create the chest
                 RectTransform chestRT = Instantiate(ChestPrefab, node.transform).GetComponent<RectTransform>();

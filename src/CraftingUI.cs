@@ -160,7 +160,6 @@ public class CraftingUI : MonoBehaviour
         }
 
         // Reset selected adventurer by turning on the first one
-        SelectedAdventurerHandler = AdventurerChoices[0];
         AdventurerChoicesPanel.transform.GetChild(0).GetComponent<Toggle>().isOn = true;
     }
 
@@ -575,9 +574,9 @@ public class CraftingUI : MonoBehaviour
     private void DebugCheckUnlockKey()
     {
         // Holding Ctrl and pressing U adds every material and style shown in the panels to the
-        // GameManager's unlocked lists and unlocks their toggles. It relies on Initialize having
-        // already found the panels.
-        if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl))
+        // GameManager's unlocked lists and unlocks their toggles. It does nothing until Initialize
+        // has found the panels.
+        if (IsInitialized && (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)))
         {
             if (Input.GetKeyDown(KeyCode.U))
             {

@@ -56,12 +56,13 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
             button.GetComponentInChildren<TextMeshProUGUI>().color = Color.clear;
         }
 
-        //  If we are somehow loading in more than once, destroy every copy...
+        //  If we are somehow loading in more than once, destroy every copy but the instance...
         if (FindObjectsOfType<MainMenuUI>().Length > 1)
         {
             foreach (MainMenuUI thisObject in FindObjectsOfType<MainMenuUI>())
             {
-                Destroy(thisObject.gameObject);
+                if (thisObject != Instance)
+                    Destroy(thisObject.gameObject);
             }
         }
     }
@@ -180,11 +181,11 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
         Color wordFade1 = new Color(_words[0].color.r, _words[0].color.g, _words[0].color.b, 0);
         Color wordFade2 = new Color(_words[0].color.r, _words[0].color.g, _words[0].color.b, 1);
 
-        // Buttons become interactable straight away, before their fade finishes, so they can be
-        // clicked while still transparent.
+        // Buttons stay locked until their fade finishes, so they can't be clicked while still
+        // transparent.
         foreach (Button button in _buttons)
         {
-            button.interactable = true;
+            button.interactable = false;
         }
 
         //  Animate each button fading in and also letting the mouse be allowed to interact with it
@@ -258,13 +259,13 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
                  }).setEase(LeanTweenType.easeInQuart);
         }
 
-        //  Using the total amount of words, animate them fading out in quick succession, running the action once the first word is gone
+        //  Using the total amount of words, animate them fading out in quick succession, running the action once the last word is gone
         for (int i = _words.Length; i > 0; i--)
         {
             TextMeshProUGUI currentWord = _words[i - 1];
-            if (i == 1)
+            if (i == _words.Length)
             {
-                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setOnUpdate(
+                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setDelay((float)(i - 1) * TitleTextStaggerDelay).setOnUpdate(
                 (Color _color) =>
                 {
                     currentWord.color = _color;

@@ -115,8 +115,9 @@ public class QuestResults : MonoBehaviour
         ShortcutText.SetActive(true);
         MonoSingleton<AudioManager>.Instance.PlayOneShot(UnlockSound);
 
-        // The loop stops before the lerp reaches 1, so the final padding is set exactly here.
-        HLG.padding.left = endPadding;
+        // The loop stops before the lerp reaches 1, so the final padding is set exactly here, as a
+        // new padding like the loop's so the layout is marked for rebuild.
+        HLG.padding = new RectOffset(endPadding, 0, 0, 0);
     }
 
 

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
-/// Adds one damage per full PerHealthIncrement share of health, or of health lost when
-/// BonusForLossInstead is set.
+/// Adds DamageIncreaseAmount damage per full PerHealthIncrement share of health, or of health
+/// lost when BonusForLossInstead is set.
 /// </summary>
 [System.Serializable]
 public class Talent_DamagePerHealthPct : Talent
@@ -23,8 +23,8 @@ public class Talent_DamagePerHealthPct : Talent
             if (BonusForLossInstead) {
                 factor = 1-factor;
             }
-            // Truncates toward zero: at 50% health and 0.2 this gives 2, at full health 5.
-            int increment = (int)(factor/PerHealthIncrement);
+            // Truncates toward zero: at 50% health and 0.2 this gives 2 shares, at full health 5.
+            int increment = (int)(factor/PerHealthIncrement) * DamageIncreaseAmount;
             
             if (increment > 0) {
                 // Only the running total grows; the "base" entry is left as is.

@@ -14,13 +14,13 @@ public class Talent_FirstAid : Talent
         List<string> commandStrings = new List<string>();
 
         if (owner.CurrentHP > 0 && owner.CurrentHP < owner.MaxHP) {
+            int hpBefore = owner.CurrentHP;
             owner.CurrentHP += AmountHealed;
             // Keeps health within 0..MaxHP after the flat heal.
             owner.CurrentHP = (int)Mathf.Clamp(owner.CurrentHP, 0, owner.MaxHP);
-            // The banner and heal commands report the full AmountHealed even when the clamp cut it
-            // short.
-            commandStrings.Add(EffectCommandGenerator.FirstAidBanner(AmountHealed));
-            commandStrings.Add(EffectCommandGenerator.Heal(AmountHealed));
+            // The banner and heal commands report what the clamp let through.
+            commandStrings.Add(EffectCommandGenerator.FirstAidBanner(owner.CurrentHP - hpBefore));
+            commandStrings.Add(EffectCommandGenerator.Heal(owner.CurrentHP - hpBefore));
         }
 
         return commandStrings;

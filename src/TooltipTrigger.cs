@@ -10,7 +10,7 @@ public class TooltipTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     /// <summary>
     /// Static, so it is shared by all triggers: only the latest hover's pending show can be
-    /// cancelled, and an exit before any enter reads a null field.
+    /// cancelled. It is null until the first enter.
     /// </summary>
     static LTDescr delayedShow;
 
@@ -29,7 +29,8 @@ public class TooltipTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     public void ForceHideTooltip()
     {
-        LeanTween.cancel(delayedShow.uniqueId);
+        if (delayedShow != null)
+            LeanTween.cancel(delayedShow.uniqueId);
         TooltipSystem.Hide();
     }
     #endregion Unity Hooks

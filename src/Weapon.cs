@@ -42,9 +42,9 @@ public class Weapon
     public WeaponMaterial WeaponMaterial;
 
     /// <summary>
-    /// WeaponDescription and CraftingIcon are not copied. The wrapper list is a new list, but the
-    /// quality objects returned by GetWeaponQuality are added as the same references the wrappers
-    /// hold, so state on them is shared between copies.
+    /// WeaponDescription and CraftingIcon are not copied. The wrapper list is a new list, and the
+    /// quality objects returned by GetWeaponQuality are copies, so each weapon keeps its own state
+    /// on them.
     /// </summary>
     public Weapon(Weapon _other)
     {

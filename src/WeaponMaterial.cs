@@ -15,12 +15,12 @@ public class WeaponMaterial
     public List<WeaponQuality> WeaponQualities = new List<WeaponQuality>();
 
     /// <summary>
-    /// MaterialDescription is not copied. Qualities come from the wrappers, so their references are
-    /// shared with the template.
+    /// Qualities come from the wrappers, each a copy of its own.
     /// </summary>
     public WeaponMaterial(WeaponMaterial _other)
     {
         MaterialName = _other.MaterialName;
+        MaterialDescription = _other.MaterialDescription;
         Appearance = _other.Appearance;
 
         WeaponQualityData = new List<WeaponQualityWrapper>(_other.WeaponQualityData);

@@ -20,5 +20,8 @@ public class WeaponQualityWrapper<TWeaponQuality> : WeaponQualityWrapper
 {
     public TWeaponQuality WeaponQuality;
 
-    public override WeaponQuality GetWeaponQuality() { return this.WeaponQuality; }
+    /// <summary>
+    /// Hands out a copy, so weapons made from the same asset do not share the quality's state.
+    /// </summary>
+    public override WeaponQuality GetWeaponQuality() { return this.WeaponQuality.GetCopy(); }
 }

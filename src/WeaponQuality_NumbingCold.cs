@@ -92,7 +92,7 @@ public class WeaponQuality_NumbingCold : WeaponQuality
                 // The cut is capped at the incoming total so it never goes below zero.
                 int cutAmount = Math.Min(damageDetails["total"], ParentQuality.DamageReductionTotal);
                 damageDetails["total"] -= cutAmount;
-                commands.Add(EffectCommandGenerator.BannerOther(string.Format("Slow\n-{0} Dmg", ParentQuality.DamageReductionTotal)));
+                commands.Add(EffectCommandGenerator.BannerOther(string.Format("Slow\n-{0} Dmg", cutAmount)));
             }
             return commands;
         }

@@ -105,28 +105,35 @@ public class BattleTests
     }
 
     [Fact]
-    public void CopiesShareQualitiesAndLeaveDescriptionsBehind()
+    public void CopiesTakeQualitiesOfTheirOwnAndLeaveTheWeaponsDescriptionBehind()
     {
         WeaponQualityWrapper_Precision precision = ScriptableObject.CreateInstance<WeaponQualityWrapper_Precision>();
-        WeaponQualityWrapper_Extravagance extravagance = ScriptableObject.CreateInstance<WeaponQualityWrapper_Extravagance>();
+        WeaponQualityWrapper_BladeCounter bladeCounter = ScriptableObject.CreateInstance<WeaponQualityWrapper_BladeCounter>();
+        bladeCounter.WeaponQuality.TriggerType = TriggerType.OnCraft;
         WeaponMaterialData material = ScriptableObject.CreateInstance<WeaponMaterialData>();
         material.WeaponMaterial.MaterialName = "Gold";
-        material.WeaponMaterial.MaterialDescription = "Shiny";
-        material.WeaponMaterial.WeaponQualityData.Add(extravagance);
-        WeaponData style = Weapon(1, 2, 0);
+        material.WeaponMaterial.WeaponQualityData.Add(bladeCounter);
+        WeaponData style = Weapon(1, 2, .2f);
         style.Weapon.WeaponDescription = "Sharp";
         style.Weapon.CraftingIcon = new Sprite();
         style.Weapon.WeaponQualityData.Add(precision);
         style.Weapon.WeaponMaterialData = material;
+        WeaponData other = Weapon(1, 2, .05f);
+        other.Weapon.WeaponMaterialData = material;
 
         Weapon copy = style.GetWeaponCopy();
-        WeaponMaterial materialCopy = material.GetWeaponMaterialCopy();
+        Weapon otherCopy = other.GetWeaponCopy();
+        copy.ActivateQualityEffects(TriggerType.OnCraft, null, copy);
+        otherCopy.ActivateQualityEffects(TriggerType.OnCraft, null, otherCopy);
 
-        Assert.Equal(new WeaponQuality[] { precision.WeaponQuality, extravagance.WeaponQuality }, copy.WeaponQualities);
+        Assert.Equal(new[] { typeof(WeaponQuality_Precision), typeof(WeaponQuality_BladeCounter) }, copy.WeaponQualities.Take(2).Select(q => q.GetType()));
+        Assert.NotSame(precision.WeaponQuality, copy.WeaponQualities[0]);
+        Assert.NotSame(material.GetWeaponMaterialCopy().WeaponQualities[0], material.GetWeaponMaterialCopy().WeaponQualities[0]);
+        // Each blade counter rebuilds its crit rate from its own weapon's base.
+        copy.ActivateQualityEffects(TriggerType.AttackingTurnStart, null, copy);
+        Assert.Equal(.2f, copy.CriticalStrikeChance);
         Assert.Null(copy.WeaponDescription);
         Assert.Null(copy.CraftingIcon);
         Assert.Equal("Gold", copy.WeaponMaterial.MaterialName);
-        Assert.Same(extravagance.WeaponQuality, materialCopy.WeaponQualities[0]);
-        Assert.Null(materialCopy.MaterialDescription);
     }
 }

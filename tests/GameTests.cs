@@ -24,11 +24,11 @@ public class GameTests
     [Fact]
     public void CreditsComeInAndBackReturnsToTheMenu()
     {
-        new Play().Do("wait 2", "click CreditsButton", "wait 3");
+        new Play().Do("wait 2", "click CreditsButton", "wait 3.5");
         Assert.False(Play.Find("== UI ==/MainMenuUI/MainMenu").activeSelf);
         Assert.All(new[] { "CreditsPanel", "CreditsTitle", "BackButton" }, path => Assert.Equal(1, Alpha(path)));
 
-        new Play().Do("wait 2", "click CreditsButton", "wait 3", "click BackButton", "wait 3");
+        new Play().Do("wait 2", "click CreditsButton", "wait 3.5", "click BackButton", "wait 3.5");
         Assert.False(Play.Find("== UI ==/MainMenuUI/CreditsMenu").activeSelf);
         Assert.Equal(1, Alpha("TitleWord2"));
     }
@@ -56,10 +56,10 @@ public class GameTests
         // True Strike turns the 10% crit rate into +2 damage, then Gold adds +2 max damage and 10%.
         Assert.Equal(("Crit (x2):", "10%", "Medium"), (Play.Text("CritRatePanel/LabelTextTMP"), Play.Text("CritRatePanel/ValueTextTMP"), Play.Text("WeightPanel/ValueTextTMP")));
         Assert.Equal(("Extravagance", "True Strike"), (Play.Text("MaterialQualityInfoPanel/NameTextTMP"), Play.Text("StyleQualityInfoPanel/NameTextTMP")));
-        // Dagny: STR 3 and DEX 1 at medium weight add 2.
-        Assert.Equal(("Dagny", "42", "3", "1", "7-11"), (Play.Text("AdventurerNameHeaderTextTMP"), Play.Text("HPInfoPanel/ValueTextTMP"),
+        // Corvin: STR 3 and DEX 3 at medium weight add 2 each (1.5 rounds to even).
+        Assert.Equal(("Corvin", "38", "3", "3", "9-13"), (Play.Text("AdventurerNameHeaderTextTMP"), Play.Text("HPInfoPanel/ValueTextTMP"),
             Play.Text("StrInfoPanel/ValueTextTMP"), Play.Text("DexInfoPanel/ValueTextTMP"), Play.Text("TotalDmgPanel/ValueTextTMP")));
-        Assert.Equal(("Still Growing", "STR +1 after each battle"), (Play.Get<TooltipTrigger>("TalentInfoPanel").Header, Play.Get<TooltipTrigger>("TalentInfoPanel").Content));
+        Assert.Equal(("Compensator", "A minimum roll deals double damage"), (Play.Get<TooltipTrigger>("TalentInfoPanel").Header, Play.Get<TooltipTrigger>("TalentInfoPanel").Content));
         Assert.Equal("InHand_Weapon_Longsword_Gold", GameManager.Instance.ActiveAdventurer.WeaponHolder.sprite.name);
         Assert.Contains("one-shot Sfx_Choose", play.Log);
 
@@ -199,7 +199,7 @@ public class GameTests
     {
         Play play = new Play().Do("wait 0.5");
         Assert.InRange(AudioManager.Instance.MusicSource.volume, 0.001f, .999f);
-        play.Do("wait 7", "click CreditsButton", "wait 3", "click BackButton");
+        play.Do("wait 7", "click CreditsButton", "wait 3.5", "click BackButton");
 
         string log = play.Log;
         Assert.True(log.IndexOf("plays Music_Title_Intro") < log.IndexOf("plays Music_Title_Loop (loop)"));

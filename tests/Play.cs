@@ -17,6 +17,8 @@ public class Play
         Console.SetOut(log);
         if (dice) DiceScene.Build();
         else Data = GameScene.Build();
+        // The same customers are drawn and the same fights replayed on every run.
+        UnityEngine.Random.InitState(25);
     }
 
     public string Log { get { return log.ToString(); } }

@@ -42,7 +42,7 @@ public class RulesTests
         Talent_FirstAid firstAid = new Talent_FirstAid { AmountHealed = 5 };
         RPGCharacter hurt = Owner(18);
 
-        Assert.Equal(new[] { "FirstAidBanner(5)", "Heal(5)" }, firstAid.Activate(hurt, null));
+        Assert.Equal(new[] { "FirstAidBanner(2)", "Heal(2)" }, firstAid.Activate(hurt, null));
         Assert.Equal(20, hurt.CurrentHP);
         Assert.Empty(firstAid.Activate(hurt, null));
         Assert.Empty(firstAid.Activate(Owner(0), null));

@@ -19,6 +19,15 @@ public class TileAndMaskTests
         tile.Sprites = new[] { new WeightedSprite { Sprite = Named("common"), Weight = 3 }, new WeightedSprite { Sprite = Named("rare"), Weight = 1 }, new WeightedSprite { Sprite = Named("never"), Weight = 0 } };
         Tilemap map = new GameObject("Floor").AddComponent<Tilemap>();
 
+        // The shared generator goes on as if no tile had been drawn.
+        Random.InitState(7);
+        float[] rolls = { Random.Range(0f, 1f), Random.Range(0f, 1f) };
+        Random.InitState(7);
+        map.SetTile(new Vector3Int(1, 2, 0), tile);
+        Assert.Equal(rolls[0], Random.Range(0f, 1f));
+        map.SetTile(new Vector3Int(2, 1, 0), tile);
+        Assert.Equal(rolls[1], Random.Range(0f, 1f));
+
         Dictionary<string, int> counts = new Dictionary<string, int>();
         for (int x = 0; x < 40; x++)
         {
@@ -48,6 +57,9 @@ public class TileAndMaskTests
 
         Assert.Equal((int)CompareFunction.NotEqual, mask.materialForRendering.GetInt("_StencilComp"));
         Assert.Equal(0, Play.Get<UnityEngine.UI.Image>("Cover").materialForRendering.GetInt("_StencilComp"));
-        Assert.NotSame(mask.materialForRendering, mask.materialForRendering);
+        // Made once and kept, not a new material on every read, until the base material changes.
+        Assert.Same(mask.materialForRendering, mask.materialForRendering);
+        mask.material = new Material { name = "Custom" };
+        Assert.Equal(("Custom", (int)CompareFunction.NotEqual), (mask.materialForRendering.name, mask.materialForRendering.GetInt("_StencilComp")));
     }
 }

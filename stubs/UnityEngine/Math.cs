@@ -110,19 +110,42 @@ namespace UnityEngine
     /// <summary>The one shared generator, as Unity's: InitState reseeds it for everyone.</summary>
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        static int seed = Environment.TickCount;
+        static long draws;
+        static System.Random generator = new System.Random(seed);
 
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        /// <summary>Where the generator stands: its seed and how many numbers it has drawn since.</summary>
+        public struct State
+        {
+            internal int seed;
+            internal long draws;
+        }
+
+        /// <summary>Setting it reseeds the generator and draws it forward to where it stood.</summary>
+        public static State state
+        {
+            get { return new State { seed = seed, draws = draws }; }
+            set
+            {
+                InitState(value.seed);
+                for (; draws < value.draws; draws++) generator.Next();
+            }
+        }
+
+        public static void InitState(int seed) { Random.seed = seed; draws = 0; generator = new System.Random(seed); }
 
         /// <summary>The maximum is excluded; an empty range gives the minimum.</summary>
         public static int Range(int minInclusive, int maxExclusive)
         {
-            return maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
+            if (maxExclusive <= minInclusive) return minInclusive;
+            draws++;
+            return generator.Next(minInclusive, maxExclusive);
         }
 
         /// <summary>Both ends are included.</summary>
         public static float Range(float minInclusive, float maxInclusive)
         {
+            draws++;
             return minInclusive + (maxInclusive - minInclusive) * (generator.Next(0, (1 << 24) + 1) / (float)(1 << 24));
         }
     }

@@ -34,7 +34,9 @@ namespace UnityEngine.Tilemaps
             hashVal = (hashVal + 1185682173L) + (hashVal << 7);
             hashVal = (hashVal + 3197579439L) ^ (hashVal << 11);
 
-            // This reseeds Unity's shared global generator; the cast keeps the low 32 bits.
+            // This reseeds Unity's shared global generator for this draw only; the cast keeps the
+            // low 32 bits, and the generator's state is put back after the draw.
+            UnityEngine.Random.State oldState = UnityEngine.Random.state;
             UnityEngine.Random.InitState((int)hashVal);
 
             int weightDenominator = 0;
@@ -46,6 +48,7 @@ namespace UnityEngine.Tilemaps
             // Draws from 0 to total weight minus 1; e.g. weights 3 and 1 give 0-3, where 0-2 pick
             // the first sprite.
             int weightedTileIndex = UnityEngine.Random.Range(0, weightDenominator);
+            UnityEngine.Random.state = oldState;
 
             // If all weights are zero the index never drops below zero, so the base sprite stays.
             foreach (var sprite in this.Sprites)
