@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,6 +68,15 @@ public class GameTests
         Assert.Equal("???", Play.Get<TooltipTrigger>("Material_Obsidian").Header);
         play.Do("click Material_Obsidian");
         Assert.Equal("Gold", Play.Text("MaterialSelectionNameTMP"));
+
+        // Reopened, the panel turns the first adventurer on, and he takes the display spot back.
+        CraftingUI crafting = Play.Get<CraftingUI>("CraftingUICanvas");
+        RPGCharacterHandler first = crafting.AdventurerChoices[0], second = crafting.AdventurerChoices[1];
+        Vector3 spot = second.transform.position;
+        crafting.HideUI();
+        crafting.ShowUI();
+        Assert.Equal((spot, true, false), (first.transform.position, first.WeaponHolder.enabled, second.WeaponHolder.enabled));
+        Assert.Same(first, GameManager.Instance.ActiveAdventurer);
     }
 
     [Fact]
@@ -88,7 +98,9 @@ public class GameTests
     [Fact]
     public void TooltipsShowAfterTheDelayAndHideOnLeave()
     {
-        Play play = new Play().ToCrafting().Do("hover Material_Gold", "wait 0.3");
+        // As in a new game, where the pointer leaves before it has entered anything.
+        typeof(TooltipTrigger).GetField("delayedShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Play play = new Play().ToCrafting().Do("leave Material_Gold", "hover Material_Gold", "wait 0.3");
         Assert.Null(Commands.Find("== UI ==/TooltipSystem/Tooltip").activeSelf ? "shown" : null);
 
         play.Do("wait 0.3");
@@ -136,6 +148,32 @@ public class GameTests
         Assert.Contains(GameManager.Instance.WeaponMaterials, m => m.MaterialName == "Wyrmsong Steel");
         Assert.Equal("Troll Bridge", QuestHandler.Instance.CurrentQuest.LastMilestoneEncounter.EncounterName);
         Assert.Equal("Brenna", Play.Get<QuestResults>("== UI ==/QuestCompleteModal/QuestResults").DeadAdventurerData.Single().AdventurerName);
+    }
+
+    [Fact]
+    public void TheProgressRowIsRebuiltForOtherEncounters()
+    {
+        Play play = new Play().Do("wait 0.1");
+        BattleProgressUI row = BattleProgressUI.Instance;
+        List<Encounter> quest = QuestHandler.Instance.CurrentQuest.Encounters;
+        Transform nodes = row.transform.Find("ProgressNodeHolder");
+        GameObject marker = row.transform.Find("AdventurerIcon").gameObject;
+        row.InitializeForAdventurer(null, 0, quest);
+        row.ShowUI();
+        row.UpdateEncountedNumber(4);
+
+        // Fewer: the marker leaves the node taken away, and a chest opened ahead of the start is new.
+        row.HideUI();
+        row.InitializeForAdventurer(null, 0, new List<Encounter> { quest[0], quest[1], quest[2] });
+        play.Do("wait 0.1");
+        Assert.True(marker);
+        Assert.False(nodes.GetChild(1).GetComponentInChildren<ChestUI>().IsOpened);
+
+        // More: only the last node is the boss, and a node that is no milestone now has no chest.
+        row.InitializeForAdventurer(null, 0, new List<Encounter> { quest[0], quest[0], quest[2], quest[0], quest[0] });
+        play.Do("wait 0.1");
+        Assert.Equal(new[] { false, false, false, false, true }, Enumerable.Range(0, 5).Select(i => nodes.GetChild(i).GetComponent<BattleProgressNode>().IsBoss));
+        Assert.Null(nodes.GetChild(1).GetComponentInChildren<ChestUI>());
     }
 
     [Fact]
@@ -206,5 +244,13 @@ public class GameTests
         Assert.Contains("one-shot Sfx_Page", log);
         Assert.Matches("one-shot Sfx_Click_[12]", log);
         Assert.Equal(1, AudioManager.Instance.MusicSource.volume);
+
+        // From the title's loop, long played, straight to the battle's three parts.
+        play.Do("wait 8");
+        AudioManager.Instance.TransitionMusicSource(AudioManager.BGMTrack.BATTLE, 1);
+        play.Do("wait 6");
+        log = play.Log.Substring(log.Length);
+        Assert.True(log.IndexOf("plays Music_Battle_Intro") < log.IndexOf("plays Music_Battle_Build"));
+        Assert.DoesNotContain("Music_Battle_Loop", log);
     }
 }
