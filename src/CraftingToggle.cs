@@ -51,7 +51,7 @@ public class CraftingToggle<T> : MonoBehaviour
         if (isOn) {
             BannerNewImage.SetActive(false);
             if (OnValueChangedSound != null)
-                MonoSingleton<AudioManager>.Instance.PlayOneShot(OnValueChangedSound);
+                AudioManager.Instance.PlayOneShot(OnValueChangedSound);
         }
     }
 

@@ -39,7 +39,7 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
         // Reserves room for up to 10000 simultaneous tweens, since every button, button label and
         // title word gets its own tween on each transition.
         LeanTween.init(10000);
-        MonoSingleton<AudioManager>.Instance.TransitionMusicSource(AudioManager.BGMTrack.TITLE, 1);
+        AudioManager.Instance.TransitionMusicSource(AudioManager.BGMTrack.TITLE, 1);
 
         // Buttons start fully transparent so that TransitionIn can fade them up from clear;
         // without this they would flash visible for the first frame.
@@ -98,12 +98,12 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
     {
         // Menu elements must already be faded out before the pan starts; the main menu is
         // deactivated only once the camera arrives and smithing begins.
-        MonoSingleton<CameraManager>.Instance.MoveCamera(
+        CameraManager.Instance.MoveCamera(
             CameraMoveTime, LeanTweenType.easeInOutSine,
-            MonoSingleton<SmithingHandler>.Instance.AreaOverview.position, LeanTweenType.easeInOutSine, 8,
+            SmithingHandler.Instance.AreaOverview.position, LeanTweenType.easeInOutSine, 8,
             () => 
             {
-                MonoSingleton<SmithingHandler>.Instance.BeginSmithingSequence();
+                SmithingHandler.Instance.BeginSmithingSequence();
                 MainMenu.SetActive(false);
             });
     }

@@ -113,7 +113,7 @@ public class QuestResults : MonoBehaviour
         }
 
         ShortcutText.SetActive(true);
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(UnlockSound);
+        AudioManager.Instance.PlayOneShot(UnlockSound);
 
         // The loop stops before the lerp reaches 1, so the final padding is set exactly here, as a
         // new padding like the loop's so the layout is marked for rebuild.

@@ -42,7 +42,7 @@ public class TooltipSystem : MonoBehaviour
         // shrink and the grow-in apply to the new position.
         current.tooltip.SetTooltip(trigger);
         current.tooltip.gameObject.SetActive(true);
-        MonoSingleton<AudioManager>.Instance.PlayOneShot(current.PopInClip);
+        AudioManager.Instance.PlayOneShot(current.PopInClip);
     }
 
     public static void Hide()
