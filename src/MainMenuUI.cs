@@ -100,7 +100,7 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
         // deactivated only once the camera arrives and smithing begins.
         CameraManager.Instance.MoveCamera(
             CameraMoveTime, LeanTweenType.easeInOutSine,
-            SmithingHandler.Instance.AreaOverview.position, LeanTweenType.easeInOutSine, 8,
+            SmithingHandler.Instance.AreaOverview.position, LeanTweenType.easeInOutSine, SmithingHandler.Instance.AreaOverviewZoom,
             () => 
             {
                 SmithingHandler.Instance.BeginSmithingSequence();
