@@ -193,7 +193,6 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
         {
             Button currentButton = _buttons[i];
             Image buttonImage = currentButton.GetComponent<Image>();
-            RectTransform buttonRectTransform = currentButton.GetComponent<RectTransform>();
             TextMeshProUGUI buttonText = currentButton.GetComponentInChildren<TextMeshProUGUI>();
 
             LeanTween.value(buttonImage.gameObject, fade, Color.white, ElementFadeTime).setOnUpdate(
@@ -217,7 +216,7 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
                 (Color _color) =>
                 {
                     currentWord.color = _color;
-                }).setEase(LeanTweenType.easeInQuart).setDelay((float)i * TitleTextStaggerDelay);
+                }).setEase(LeanTweenType.easeInQuart).setDelay(i * TitleTextStaggerDelay);
         }
     }
 
@@ -242,7 +241,6 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
         {
             Button currentButton = _buttons[i];
             Image buttonImage = currentButton.GetComponent<Image>();
-            RectTransform buttonRectTransform = currentButton.GetComponent<RectTransform>();
             TextMeshProUGUI buttonText = currentButton.GetComponentInChildren<TextMeshProUGUI>();
 
             LeanTween.value(buttonImage.gameObject, Color.white, fade, ElementFadeTime).setOnUpdate(
@@ -265,7 +263,7 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
             TextMeshProUGUI currentWord = _words[i - 1];
             if (i == _words.Length)
             {
-                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setDelay((float)(i - 1) * TitleTextStaggerDelay).setOnUpdate(
+                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setDelay((i - 1) * TitleTextStaggerDelay).setOnUpdate(
                 (Color _color) =>
                 {
                     currentWord.color = _color;
@@ -274,7 +272,7 @@ public class MainMenuUI : MonoSingleton<MainMenuUI>
 
             else
             {
-                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setDelay((float)(i - 1) * TitleTextStaggerDelay).setOnUpdate(
+                LeanTween.value(currentWord.gameObject, wordFade2, wordFade1, ElementFadeTime).setDelay((i - 1) * TitleTextStaggerDelay).setOnUpdate(
                 (Color _color) =>
                 {
                     currentWord.color = _color;
