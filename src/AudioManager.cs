@@ -42,7 +42,7 @@ public class AudioManager : MonoSingleton<AudioManager>
             if(!MusicSource.isPlaying)
             {
                 MusicSource.clip = BGMClips[(int)CurrentTrack].Clips[++CurrentTrackPart];
-                MusicSource.loop = (CurrentTrackPart == _maxClipIndex) ? true : false;
+                MusicSource.loop = CurrentTrackPart == _maxClipIndex;
 
                 MusicSource.Play();
             }
@@ -70,7 +70,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         float _currentVolume = MusicSource.volume;
         AudioClip _endClip;
         if(bgmTrack == BGMTrack.NONE) { _endClip = null; MusicSource.loop = false; }
-        else { _endClip = BGMClips[(int)bgmTrack].Clips[0]; MusicSource.loop = (BGMClips[(int)bgmTrack].Clips.Count == 1) ? true : false; }
+        else { _endClip = BGMClips[(int)bgmTrack].Clips[0]; MusicSource.loop = BGMClips[(int)bgmTrack].Clips.Count == 1; }
         CurrentTrackPart = 0;
 
 

@@ -156,7 +156,7 @@ public class Battle
         EffectCommands[TriggerType.DefendingTurnEnd].Add(EffectCommandGenerator.HitBanner(damageDealt, critical_att, byHero));
 
         // DATA RETURN | Results of Turn => path usage
-        return new TurnDetails(attacker, defender, ((defender.RPGCharacter.CurrentHP <= 0)), damageDealt, 
+        return new TurnDetails(attacker, defender, defender.RPGCharacter.CurrentHP <= 0, damageDealt, 
             attacker.RPGCharacter.CurrentHP, defender.RPGCharacter.CurrentHP, critical_att, EffectCommands);
     }
 }

@@ -17,7 +17,7 @@ public class Talent_FirstAid : Talent
             int hpBefore = owner.CurrentHP;
             owner.CurrentHP += AmountHealed;
             // Keeps health within 0..MaxHP after the flat heal.
-            owner.CurrentHP = (int)Mathf.Clamp(owner.CurrentHP, 0, owner.MaxHP);
+            owner.CurrentHP = Mathf.Clamp(owner.CurrentHP, 0, owner.MaxHP);
             // The banner and heal commands report what the clamp let through.
             commandStrings.Add(EffectCommandGenerator.FirstAidBanner(owner.CurrentHP - hpBefore));
             commandStrings.Add(EffectCommandGenerator.Heal(owner.CurrentHP - hpBefore));

@@ -43,7 +43,7 @@ public class Tooltip : MonoBehaviour
         else { HeaderTMP.gameObject.SetActive(true); headerLength = header.Length; }
 
         int newLength = Mathf.Max(Mathf.Max(contentLength, headerLength), CharacterWrapLimit);
-        LayoutElement.enabled = (newLength == CharacterWrapLimit) ? false : true;
+        LayoutElement.enabled = newLength != CharacterWrapLimit;
 
         HeaderTMP.text = header;
         ContentTMP.text = content;
