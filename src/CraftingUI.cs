@@ -188,7 +188,7 @@ public class CraftingUI : MonoBehaviour
         }
 
         // Store needed UI components for later
-        MaterialTMP = (TextMeshProUGUI)MaterialChoicesPanel.transform.parent.Find("MaterialSelectionNameTMP").GetComponent("TextMeshProUGUI");
+        MaterialTMP = MaterialChoicesPanel.transform.parent.Find("MaterialSelectionNameTMP").GetComponent<TextMeshProUGUI>();
     }
 
     private void SetupStylesPanel()
@@ -208,7 +208,7 @@ public class CraftingUI : MonoBehaviour
         }
 
         // Store needed UI components for later
-        StyleTMP = (TextMeshProUGUI)StyleChoicesPanel.transform.parent.Find("StyleSelectionNameTMP").GetComponent("TextMeshProUGUI"); ;
+        StyleTMP = StyleChoicesPanel.transform.parent.Find("StyleSelectionNameTMP").GetComponent<TextMeshProUGUI>();
     }
 
     private void SetupResultsPanel()
@@ -324,7 +324,7 @@ public class CraftingUI : MonoBehaviour
 
         // Format "#" rounds to a whole number, so a 2.5 multiplier shows as "x3" (or "x2" under
         // banker-style rounding rules), and a zero shows as empty text.
-        CritRateLabelTMP.text = "Crit (x" + critDmgMod.ToString('#'.ToString()) + "):";
+        CritRateLabelTMP.text = "Crit (x" + critDmgMod.ToString("#") + "):";
         CritRateValueTMP.text = critRate.ToString("0.#") + "%";
     }
 
