@@ -31,8 +31,7 @@ public class BattleBGScrollFadeController : MonoBehaviour
     
     public void SetMainBG(Texture newBG) {
         renderMain.material.SetTexture("_MainTex", newBG);
-        Color c;
-        c = renderMain.material.color;
+        Color c = renderMain.material.color;
         renderMain.material.color = new Color(c.r, c.g, c.b, 1);
     }
     

@@ -148,11 +148,9 @@ public class QuestHandler : MonoSingleton<QuestHandler>
             yield return BattleHandler.Instance.SpawnEnemyCombatant(BattleHandler.Instance.Battles[bdx].Enemy);
             BattleProgressUI.Instance.UpdateEncountedNumber(_encounterStartPoint + bdx);
             List<TurnDetails> currentBattle = battleEncounters[bdx];
-            TurnDetails td;
-            for (int tdx = 0; tdx < battleEncounters[bdx].Count; tdx++)
+            for (int tdx = 0; tdx < currentBattle.Count; tdx++)
             {
-                td = currentBattle[tdx];
-                yield return StartCoroutine(BattleHandler.Instance.AttackVisual(td));
+                yield return StartCoroutine(BattleHandler.Instance.AttackVisual(currentBattle[tdx]));
             }
             bdx++;
         }

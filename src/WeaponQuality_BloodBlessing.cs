@@ -15,8 +15,6 @@ public class WeaponQuality_BloodBlessing : WeaponQuality
         weapon.MinDamage += BonusDamage;
         weapon.MaxDamage += BonusDamage;
 
-        var commands = new List<string>();
-
-        return commands;
+        return new List<string>();
     }
 }
