@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The fight's rules (J8), through Battle as BattleHandler runs it.</summary>
+/// <summary>The fight's rules, through Battle as BattleHandler runs it.</summary>
 public class BattleTests
 {
     static WeaponData Weapon(int min, int max, float crit, float critMod = 2, bool usesWeight = false, float weight = .5f)

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The dice prototype (J13, J14) on the example's second scene.</summary>
+/// <summary>The dice prototype on the example's second scene.</summary>
 public class DiceTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.Rendering;
 using UnityEngine.Tilemaps;
 using Xunit;
 
-/// <summary>The cave floor's weighted tiles (J15) and the fader's cut-out mask (J16).</summary>
+/// <summary>The cave floor's weighted tiles and the fader's cut-out mask.</summary>
 public class TileAndMaskTests
 {
     static Sprite Named(string name) { return new Sprite { name = name }; }
